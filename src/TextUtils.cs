@@ -56,9 +56,9 @@ namespace PFSearch
         }
 
         /// <summary>
-        /// Builds non-overlapping groups of shingleLength words, dropping repeats with the same
-        /// hash. For "a b c d e" and length 2 the groups are "a b" and "c d"; the trailing "e"
-        /// never fills a group.
+        /// Builds groups of shingleLength words sliding by one word, dropping repeats with the same
+        /// hash. For "a b c d e" and length 2 the groups are "a b", "b c", "c d" and "d e", so a
+        /// group can match a snippet or a page wherever it starts there.
         /// </summary>
         private static List<Shingle> GetShinglesFromString(string s, int shingleLength)
         {
@@ -94,8 +94,8 @@ namespace PFSearch
                     }
 
                     tempList = new List<string>();
-                    // With originalText already reset-counted, this moves i back by length-1, and
-                    // the loop's i++ then resumes just after the group, so groups do not overlap.
+                    // This moves i back to the group's first word, and the loop's i++ then resumes
+                    // at its second word, so each group starts one word after the previous one.
                     i = i - originalText.Split(' ').Length + 1;
                 }
             }
