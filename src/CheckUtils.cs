@@ -7,12 +7,12 @@ namespace PFSearch
 {
     public class CheckUtils
     {
-        private static string GoogleSearchUrl = @"http://google.com/search?q={0}&num=100&pws=0&hl=en";
-        private static string GoogleBookSearchUrl = @"https://www.google.com/search?q={0}+site:books.google.com&num=100&pws=0";
-        private static string GoogleScholarSearchUrl = @"https://www.google.com/scholar?q={0}&num=100&pws=0";
-        private static string BingSearchUrl = @"http://www.bing.com/search?q={0}&qs=n&form=QBRE&sp=-1&pq={0}";
-        private static string YahooSearchUrl = @"https://search.yahoo.com/yhs/search?p={0}";
-        private static string AskSearchUrl = @"http://de.ask.com/web?q={0}";
+        public static string GoogleSearchUrl = @"http://google.com/search?q={0}&num=100&pws=0&hl=en";
+        public static string GoogleBookSearchUrl = @"https://www.google.com/search?q={0}+site:books.google.com&num=100&pws=0";
+        public static string GoogleScholarSearchUrl = @"https://www.google.com/scholar?q={0}&num=100&pws=0";
+        public static string BingSearchUrl = @"http://www.bing.com/search?q={0}&qs=n&form=QBRE&sp=-1&pq={0}";
+        public static string YahooSearchUrl = @"https://search.yahoo.com/yhs/search?p={0}";
+        public static string AskSearchUrl = @"http://de.ask.com/web?q={0}";
 
         /// <summary>
         /// Entries are compared against full result URLs, not host names. Nothing in this file adds
@@ -126,10 +126,9 @@ namespace PFSearch
                         if (r != null)
                         {
                             var _url = r[0].InnerHtml;
-                            // Yahoo wraps the target in a redirect link. Taking the text after the
-                            // last "/RU=" plus 2 characters keeps "=" followed by the escaped
-                            // target, before unescaping.
-                            url = _url.LastIndexOf("/RU=") > -1 ? Uri.UnescapeDataString(_url.Substring(_url.LastIndexOf("/RU=") + 2)) : Uri.UnescapeDataString(_url);
+                            // Yahoo wraps the target in a redirect link. The escaped target follows
+                            // the last "/RU=" marker, which is skipped whole before unescaping.
+                            url = _url.LastIndexOf("/RU=") > -1 ? Uri.UnescapeDataString(_url.Substring(_url.LastIndexOf("/RU=") + 4)) : Uri.UnescapeDataString(_url);
                             if (!url.StartsWith("http"))
                             {
                                 url = "http://" + url;
@@ -158,9 +157,7 @@ namespace PFSearch
                                             if (webBody.Length > 50000) continue;
                                             result.AddRange(TextUtils.GetResultShingles(s.IsFastCheck, s.ShingleLength, webBody, url));
                                         }
-                                        // The stop check counts all collected result shingles, not
-                                        // distinct URLs.
-                                        if (result.Select(r1 => r1.Url).Count() >= 10) { break; } //if we get more than 10 resulted urls we stop searching
+                                        if (result.Select(r1 => r1.Url).Distinct().Count() >= 10) { break; } //if we get more than 10 resulted urls we stop searching
                                     }
                                 }
                             }
@@ -229,7 +226,7 @@ namespace PFSearch
                                             if (webBody.Length > 50000) continue;
                                             result.AddRange(TextUtils.GetResultShingles(s.IsFastCheck, s.ShingleLength, webBody, url));
                                         }
-                                        if (result.Select(r1 => r1.Url).Count() >= 10) { break; } //if we get more than 10 resulted urls we stop searching
+                                        if (result.Select(r1 => r1.Url).Distinct().Count() >= 10) { break; } //if we get more than 10 resulted urls we stop searching
                                     }
                                 }
                             }
@@ -291,7 +288,7 @@ namespace PFSearch
                                             if (webBody.Length > 50000) continue;
                                             result.AddRange(TextUtils.GetResultShingles(s.IsFastCheck, s.ShingleLength, webBody, url));
                                         }
-                                        if (result.Select(r1 => r1.Url).Count() >= 10) { break; } //if we get more than 10 resulted urls we stop searching
+                                        if (result.Select(r1 => r1.Url).Distinct().Count() >= 10) { break; } //if we get more than 10 resulted urls we stop searching
                                     }
                                 }
                             }
@@ -368,7 +365,7 @@ namespace PFSearch
                                         if (webBody.Length > 50000) continue;
                                         result.AddRange(TextUtils.GetResultShingles(s.IsFastCheck, s.ShingleLength, webBody, url));
                                     }
-                                    if (result.Select(r1 => r1.Url).Count() >= 10) { break; } //if we get more than 10 resulted urls we stop searching
+                                    if (result.Select(r1 => r1.Url).Distinct().Count() >= 10) { break; } //if we get more than 10 resulted urls we stop searching
                                 }
                             }
                         }
@@ -433,7 +430,7 @@ namespace PFSearch
                                             if (webBody.Length > 50000) continue;
                                             result.AddRange(TextUtils.GetResultShingles(s.IsFastCheck, s.ShingleLength, webBody, url));
                                         }
-                                        if (result.Select(r1 => r1.Url).Count() >= 10) { break; } //if we get more than 10 resulted urls we stop searching
+                                        if (result.Select(r1 => r1.Url).Distinct().Count() >= 10) { break; } //if we get more than 10 resulted urls we stop searching
                                     }
 
                                 }
@@ -500,7 +497,7 @@ namespace PFSearch
                                             if (webBody.Length > 50000) continue;
                                             result.AddRange(TextUtils.GetResultShingles(s.IsFastCheck, s.ShingleLength, webBody, url));
                                         }
-                                        if (result.Select(r1 => r1.Url).Count() >= 10) { break; } //if we get more than 10 resulted urls we stop searching
+                                        if (result.Select(r1 => r1.Url).Distinct().Count() >= 10) { break; } //if we get more than 10 resulted urls we stop searching
                                     }
                                 }
                             }
