@@ -228,24 +228,18 @@ namespace PFSearch
 
             foreach (var item in shingles)
             {
-                if (item.Hash == endShingle.Hash)
+                // A full batch is closed before the shingle is added, so that shingle starts the
+                // next batch.
+                if (tempList.Count == 300)
                 {
                     result.Add(tempList);
                     tempList = new List<Shingle>();
                 }
-                else
+                tempList.Add(item);
+                if (item.Hash == endShingle.Hash)
                 {
-                    // The shingle that arrives when a batch is full starts the next batch but is
-                    // itself dropped.
-                    if (tempList.Count < 300)
-                    {
-                        tempList.Add(item);
-                    }
-                    else
-                    {
-                        result.Add(tempList);
-                        tempList = new List<Shingle>();
-                    }
+                    result.Add(tempList);
+                    tempList = new List<Shingle>();
                 }
             }
 
