@@ -61,7 +61,7 @@ namespace PFSearch.Tests
             standIn.Dispose();
         }
 
-        private static CheckCriteria AllEngines()
+        internal static CheckCriteria AllEngines()
         {
             return new CheckCriteria
             {

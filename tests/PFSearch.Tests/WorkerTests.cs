@@ -23,12 +23,7 @@ namespace PFSearch.Tests
 
         private static PlagiarismCheckWorker Worker(string text)
         {
-            var criteria = new CheckCriteria
-            {
-                IsUsingGoogle = true, IsUsingGoogleBooks = true, IsUsingGoogleScholar = true,
-                IsUsingYahoo = true, IsUsingBing = true, IsUsingAsk = true,
-                ShingleLength = 4, RestrictedUrs = new List<string>()
-            };
+            var criteria = SearchEngineTests.AllEngines();
             var shingles = TextUtils.GetShinglesByCriteria(false, criteria.ShingleLength, text);
             return new PlagiarismCheckWorker { CheckCriteria = criteria, Shingles = TextUtils.GetFragmentsForQueue(shingles) };
         }
