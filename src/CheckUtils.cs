@@ -107,7 +107,7 @@ namespace PFSearch
                 // Removes character 65039 and turns line breaks into spaces, so the fragment
                 // becomes a single line of query text.
                 string shingleText = shingle.OriginalText.Replace(((Char)65039).ToString(), string.Empty).Replace('\r', ' ').Replace('\n', ' ');
-                string html = WebUtils.SendHTTPRequest(string.Format(YahooSearchUrl, isQuateNeeded ? shingleText : "\"" + shingleText + "\""));
+                string html = WebUtils.SendHTTPRequest(string.Format(YahooSearchUrl, Uri.EscapeDataString(isQuateNeeded ? shingleText : "\"" + shingleText + "\"")));
 
                 HtmlDocument resultDoc = new HtmlDocument();
 
@@ -183,7 +183,7 @@ namespace PFSearch
             try
             {
                 string shingleText = shingle.OriginalText.Replace(((Char)65039).ToString(), string.Empty).Replace('\r', ' ').Replace('\n', ' ');
-                string html = WebUtils.SendHTTPRequest(string.Format(BingSearchUrl, "\"" + shingleText + "\""));
+                string html = WebUtils.SendHTTPRequest(string.Format(BingSearchUrl, Uri.EscapeDataString("\"" + shingleText + "\"")));
 
                 HtmlDocument resultDoc = new HtmlDocument();
 
@@ -251,7 +251,7 @@ namespace PFSearch
             {
                 string shingleText = shingle.OriginalText.Replace(((Char)65039).ToString(), string.Empty).Replace('\r', ' ').Replace('\n', ' ');
 
-                string html = WebUtils.SendHTTPRequest(string.Format(AskSearchUrl, "\"" + shingleText + "\""));
+                string html = WebUtils.SendHTTPRequest(string.Format(AskSearchUrl, Uri.EscapeDataString("\"" + shingleText + "\"")));
 
                 HtmlDocument resultDoc = new HtmlDocument();
                 resultDoc.LoadHtml(html);
@@ -313,7 +313,7 @@ namespace PFSearch
                 // behaviour is the same, since it cannot throw.
                 if (!s.IsUsingGoogle) return result;
                 string shingleText = shingle.OriginalText.Replace(((Char)65039).ToString(), string.Empty).Replace('\r', ' ').Replace('\n', ' ');
-                string html = WebUtils.SendHTTPRequest(string.Format(GoogleSearchUrl, isQuateNeeded ? shingleText : "\"" + shingleText + "\""));
+                string html = WebUtils.SendHTTPRequest(string.Format(GoogleSearchUrl, Uri.EscapeDataString(isQuateNeeded ? shingleText : "\"" + shingleText + "\"")));
 
                 HtmlDocument resultDoc = new HtmlDocument();
 
@@ -387,7 +387,7 @@ namespace PFSearch
             try
             {
                 string shingleText = shingle.OriginalText.Replace(((Char)65039).ToString(), string.Empty).Replace('\r', ' ').Replace('\n', ' ');
-                string html = WebUtils.SendHTTPRequest(string.Format(GoogleBookSearchUrl, "\"" + shingleText + "\""));
+                string html = WebUtils.SendHTTPRequest(string.Format(GoogleBookSearchUrl, Uri.EscapeDataString("\"" + shingleText + "\"")));
 
                 HtmlDocument resultDoc = new HtmlDocument();
 
@@ -454,7 +454,7 @@ namespace PFSearch
             try
             {
                 string shingleText = shingle.OriginalText.Replace(((Char)65039).ToString(), string.Empty).Replace('\r', ' ').Replace('\n', ' ');
-                string html = WebUtils.SendHTTPRequest(string.Format(GoogleScholarSearchUrl, "\"" + shingleText + "\""));
+                string html = WebUtils.SendHTTPRequest(string.Format(GoogleScholarSearchUrl, Uri.EscapeDataString("\"" + shingleText + "\"")));
 
                 HtmlDocument resultDoc = new HtmlDocument();
 

@@ -21,7 +21,7 @@ namespace PFSearch.Tests
 
         public StandIn()
         {
-            File.WriteAllText(Path.Combine(Corpus, "one.html"), "<html><body><div>The quick brown fox jumps over the lazy dog near the river bank while the farmer watches from a wooden gate at dawn.</div></body></html>");
+            File.WriteAllText(Path.Combine(Corpus, "one.html"), "<html><body><div>The quick brown fox jumps over the lazy dog near the river bank while the farmer watches from a wooden gate at dawn. He salts + peppers his eggs.</div></body></html>");
             File.WriteAllText(Path.Combine(Corpus, "two.html"), "<html><body><div>Every morning a quick brown fox jumps over the lazy dog and runs into the forest before anybody in the village wakes.</div></body></html>");
             File.WriteAllText(Path.Combine(Corpus, "big.html"), "<html><body><div>" + string.Concat(Enumerable.Repeat("filler words here ", 3000)) + "zebra crossing signal lights</div></body></html>");
             File.WriteAllText(Path.Combine(Corpus, "table.html"), "<html><body><div>Alpha text</div><table><tr><td>Beta cell</td></tr></table><p>Gamma</p></body></html>");
@@ -91,13 +91,16 @@ namespace PFSearch.Tests
         {
             var criteria = new CheckCriteria { ShingleLength = 4, RestrictedUrs = new List<string>() };
             typeof(CheckCriteria).GetProperty("IsUsing" + engine).SetValue(criteria, true);
-            string fragment = "near the river bank";
 
-            var result = Search(criteria, fragment);
+            // A plus sign reaches the engine as itself, not as a space.
+            foreach (string fragment in new[] { "near the river bank", "salts + peppers his" })
+            {
+                var result = Search(criteria, fragment);
 
-            Assert.NotEmpty(result);
-            Assert.All(result, r => Assert.Equal(standIn.Page("one.html"), r.Url));
-            Assert.Contains(result, r => r.Hash == TextUtils.GetShinglesByCriteria(false, 4, fragment)[0].Hash);
+                Assert.NotEmpty(result);
+                Assert.All(result, r => Assert.Equal(standIn.Page("one.html"), r.Url));
+                Assert.Contains(result, r => r.Hash == TextUtils.GetShinglesByCriteria(false, 4, fragment)[0].Hash);
+            }
         }
 
         [Fact]
