@@ -121,14 +121,10 @@ namespace PFSearch
                     switch (child.LocalName)
                     {
                         case "t":
-                            // TrimEnd with an empty array trims trailing whitespace, so a space is
-                            // added back only when xml:space is "preserve".
-                            result.Append(child.InnerText.TrimEnd(new char[] { }));
+                            // Text whose xml:space is "preserve" is kept as it is; other text loses
+                            // its trailing whitespace (TrimEnd with an empty array).
                             string space = ((XmlElement)child).GetAttribute("xml:space");
-                            if (!string.IsNullOrEmpty(space) && space == "preserve")
-                            {
-                                result.Append(' ');
-                            }
+                            result.Append(space == "preserve" ? child.InnerText : child.InnerText.TrimEnd(new char[] { }));
 
                             break;
                         case "cr":
