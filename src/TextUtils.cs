@@ -67,7 +67,7 @@ namespace PFSearch
             List<string> tempList = new List<string>();
             List<Shingle> resultList = new List<Shingle>();
 
-            var words = s.Split(' ');
+            var words = s.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < words.Length; i++)
             {
                 tempList.Add(words[i]);
@@ -75,8 +75,6 @@ namespace PFSearch
                 var clearedText = ClearString(originalText);
 
 
-                // Empty entries from double spaces count as words here, so a group can hold fewer
-                // real words than shingleLength.
                 if (originalText.Split(' ').Length >= shingleLength)
                 {
                     var shingle = new Shingle()
@@ -128,8 +126,7 @@ namespace PFSearch
 
 
         /// <summary>
-        /// Same grouping as GetShinglesFromString but on page text, with empty words removed first,
-        /// so page and document grouping can differ on repeated spaces.
+        /// Same grouping as GetShinglesFromString but on page text.
         /// </summary>
         private static List<ResultShingle> GetResultShingles(string s, int shingleLength, string url)
         {
@@ -248,17 +245,16 @@ namespace PFSearch
         }
 
         /// <summary>
-        /// Picks a random 10% of the shingles with distinct hashes; 25 shingles give 2.5, which
-        /// rounds to 2.
+        /// Picks a random 10% of the shingles with distinct hashes, or every distinct hash when there
+        /// are fewer; 25 shingles give 2.5, which rounds to 2.
         /// </summary>
         public static List<Shingle> GetShinglesForDataLoad(List<Shingle> shingles)
         {
             List<Shingle> result = new List<Shingle>();
 
-            int needCount = Convert.ToInt32((new decimal(shingles.Count) / new decimal(100)) * new decimal(10));
+            int needCount = Math.Min(Convert.ToInt32((new decimal(shingles.Count) / new decimal(100)) * new decimal(10)), shingles.Select(item => item.Hash).Distinct().Count());
 
 
-            // Loops forever if fewer distinct hashes exist than needCount requires.
             while (result.Count < needCount)
             {
                 // Random is created inside the loop and is time-seeded, so many iterations draw
@@ -281,9 +277,7 @@ namespace PFSearch
         /// </summary>
         private static string ClearString(string s)
         {
-            // This strips every space, so the split below always sees one token; the whole string
-            // is kept only when longer than two characters.
-            s = Regex.Replace(s, " +", string.Empty).Trim();
+            s = Regex.Replace(s, " +", " ").Trim();
 
 
             StringBuilder resultString = new StringBuilder();

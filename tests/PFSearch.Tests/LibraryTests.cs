@@ -57,6 +57,9 @@ namespace PFSearch.Tests
 
             var pageShingles = TextUtils.GetResultShingles(false, 2, text, "http://page");
             Assert.Equal(groups.Select(s => s.Hash), pageShingles.Select(s => s.Hash));
+
+            string spaced = "alpha  beta gamma delta";
+            Assert.Equal(TextUtils.GetResultShingles(false, 3, spaced, "http://page").Select(s => s.Hash), TextUtils.GetShinglesByCriteria(false, 3, spaced).Select(s => s.Hash));
         }
 
         [Fact]

@@ -74,6 +74,11 @@ namespace PFSearch.Tests
             Assert.Equal(5, sample.Count);
             Assert.Equal(5, sample.Select(s => s.Hash).Distinct().Count());
 
+            var repeated = Enumerable.Repeat(new Shingle { Text = "same" }, 30).ToList();
+            var load = Task.Run(() => TextUtils.GetShinglesForDataLoad(repeated));
+            Assert.True(load.Wait(5000));
+            Assert.Single(load.Result);
+
             Assert.Equal(new[] { new List<int> { 1, 2, 3 }, new List<int> { 4, 5, 6 }, new List<int> { 7 } },
                 TextUtils.SplitList(new List<int> { 1, 2, 3, 4, 5, 6, 7 }, 3));
         }
