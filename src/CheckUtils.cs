@@ -26,7 +26,7 @@ namespace PFSearch
         /// </summary>
         private static Engines CurrentSearchEngine = Engines.Google;
 
-        public static List<ResultShingle> GetSearchEnginesResult(CheckCriteria criteria, Shingle s)
+        public static List<ResultShingle> GetSearchEnginesResult(CheckCriteria criteria, Shingle shingle)
         {
             List<ResultShingle> searchRes = new List<ResultShingle>();
             // The engine that answers a call becomes the start point for the next call, so
@@ -36,7 +36,7 @@ namespace PFSearch
             switch (CurrentSearchEngine)
             {
                 case Engines.Google:
-                    searchRes = searchInGoogleEngine(criteria, s, false);
+                    searchRes = searchInGoogleEngine(criteria, shingle, false);
                     if (searchRes.Count == 0)
                     {
                         // Falling through leaves CurrentSearchEngine pointing at whatever the
@@ -47,7 +47,7 @@ namespace PFSearch
                     CurrentSearchEngine = Engines.GoogleBooks;
                     break;
                 case Engines.GoogleBooks:
-                    searchRes = searchInGoogleBookEngine(criteria, s);
+                    searchRes = searchInGoogleBookEngine(criteria, shingle);
                     if (searchRes.Count == 0)
                     {
                         goto case Engines.GoogleScholar;
@@ -55,7 +55,7 @@ namespace PFSearch
                     CurrentSearchEngine = Engines.GoogleScholar;
                     break;
                 case Engines.GoogleScholar:
-                    searchRes = searchInGoogleScholarEngine(criteria, s);
+                    searchRes = searchInGoogleScholarEngine(criteria, shingle);
                     if (searchRes.Count == 0)
                     {
                         goto case Engines.Yahoo;
@@ -63,7 +63,7 @@ namespace PFSearch
                     CurrentSearchEngine = Engines.Yahoo;
                     break;
                 case Engines.Yahoo:
-                    searchRes = searchInYahooEngin(criteria, s, false);
+                    searchRes = searchInYahooEngine(criteria, shingle, false);
                     if (searchRes.Count == 0)
                     {
                         goto case Engines.Bing;
@@ -71,7 +71,7 @@ namespace PFSearch
                     CurrentSearchEngine = Engines.Bing;
                     break;
                 case Engines.Bing:
-                    searchRes = searchInBingEngine(criteria, s);
+                    searchRes = searchInBingEngine(criteria, shingle);
                     if (searchRes.Count == 0)
                     {
                         goto case Engines.Ask;
@@ -79,7 +79,7 @@ namespace PFSearch
                     CurrentSearchEngine = Engines.Ask;
                     break;
                 case Engines.Ask:
-                    searchRes = searchInAskEngine(criteria, s);
+                    searchRes = searchInAskEngine(criteria, shingle);
                     // The reset happens before the fallback, so the next call starts at Google
                     // whether or not the fallback below finds anything.
                     CurrentSearchEngine = Engines.Google;
@@ -88,7 +88,7 @@ namespace PFSearch
                         // This is the last attempt for the fragment. It is a second Yahoo query
                         // with the quote flag set to true, which changes how the text is wrapped
                         // in the URL.
-                        searchRes = searchInYahooEngin(criteria, s, true);
+                        searchRes = searchInYahooEngine(criteria, shingle, true);
                     }
                     break;
                 default:
@@ -98,16 +98,16 @@ namespace PFSearch
             return searchRes;
         }
 
-        private static List<ResultShingle> searchInYahooEngin(CheckCriteria s, Shingle shingle, bool isQuateNeeded)
+        private static List<ResultShingle> searchInYahooEngine(CheckCriteria criteria, Shingle shingle, bool isQuoteNeeded)
         {
             List<ResultShingle> result = new List<ResultShingle>();
-            if (!s.IsUsingYahoo) return result;
+            if (!criteria.IsUsingYahoo) return result;
             try
             {
                 // Removes character 65039 and turns line breaks into spaces, so the fragment
                 // becomes a single line of query text.
                 string shingleText = shingle.OriginalText.Replace(((Char)65039).ToString(), string.Empty).Replace('\r', ' ').Replace('\n', ' ');
-                string html = WebUtils.SendHTTPRequest(string.Format(YahooSearchUrl, Uri.EscapeDataString(isQuateNeeded ? shingleText : "\"" + shingleText + "\"")));
+                string html = WebUtils.SendHTTPRequest(string.Format(YahooSearchUrl, Uri.EscapeDataString(isQuoteNeeded ? shingleText : "\"" + shingleText + "\"")));
 
                 HtmlDocument resultDoc = new HtmlDocument();
 
@@ -120,42 +120,42 @@ namespace PFSearch
                     var url = string.Empty;
                     foreach (var item in items)
                     {
-                        HtmlDocument href = new HtmlDocument();
-                        href.LoadHtml(item.InnerHtml);
-                        var r = href.DocumentNode.SelectNodes("//a[contains(@class,'ac-algo')]");
+                        HtmlDocument itemDocument = new HtmlDocument();
+                        itemDocument.LoadHtml(item.InnerHtml);
+                        var r = itemDocument.DocumentNode.SelectNodes("//a[contains(@class,'ac-algo')]");
                         if (r != null)
                         {
-                            var _url = r[0].InnerHtml;
+                            var rawUrl = r[0].InnerHtml;
                             // Yahoo wraps the target in a redirect link. The escaped target follows
                             // the last "/RU=" marker, which is skipped whole before unescaping.
-                            url = _url.LastIndexOf("/RU=") > -1 ? Uri.UnescapeDataString(_url.Substring(_url.LastIndexOf("/RU=") + 4)) : Uri.UnescapeDataString(_url);
+                            url = rawUrl.LastIndexOf("/RU=") > -1 ? Uri.UnescapeDataString(rawUrl.Substring(rawUrl.LastIndexOf("/RU=") + 4)) : Uri.UnescapeDataString(rawUrl);
                             if (!url.StartsWith("http"))
                             {
                                 url = "http://" + url;
                             }
                             if (!AvoidedHostsList.Contains(url))
                             {
-                                string url_host = new Uri(url).Host;
-                                List<string> matchedRestrictedUrls = s.RestrictedUrs.Where(x => x.ToLower().Contains(url_host.ToLower())).ToList();
+                                string urlHost = new Uri(url).Host;
+                                List<string> matchedRestrictedUrls = criteria.RestrictedUrs.Where(x => x.ToLower().Contains(urlHost.ToLower())).ToList();
                                 if (matchedRestrictedUrls.Count <= 0)
                                 {
-                                    r = href.DocumentNode.SelectNodes("//p[contains(@class,'lh-16')]");
+                                    r = itemDocument.DocumentNode.SelectNodes("//p[contains(@class,'lh-16')]");
                                     if (r != null)
                                     {
-                                        string rightPart = r[0].InnerText;
+                                        string snippet = r[0].InnerText;
                                         // The snippet is cut into shingles of the same length as
                                         // the fragment. A hash match means the snippet contains
                                         // the fragment, and only then is the page downloaded.
-                                        List<Shingle> _shingles = TextUtils.GetShinglesByCriteria(s.IsFastCheck, shingle.Length, rightPart);
-                                        Shingle _shingle = _shingles.Where(shng => shng.Hash == shingle.Hash).FirstOrDefault();
-                                        if (_shingle != null)
+                                        List<Shingle> snippetShingles = TextUtils.GetShinglesByCriteria(criteria.IsFastCheck, shingle.Length, snippet);
+                                        Shingle matchedShingle = snippetShingles.Where(shng => shng.Hash == shingle.Hash).FirstOrDefault();
+                                        if (matchedShingle != null)
                                         {
                                             string webBody = WebUtils.GetWebPageContent(url);
                                             // Pages longer than 50000 characters are skipped. This
                                             // continue also skips the stop check below for that
                                             // item.
                                             if (webBody.Length > 50000) continue;
-                                            result.AddRange(TextUtils.GetResultShingles(s.IsFastCheck, s.ShingleLength, webBody, url));
+                                            result.AddRange(TextUtils.GetResultShingles(criteria.IsFastCheck, criteria.ShingleLength, webBody, url));
                                         }
                                         if (result.Select(r1 => r1.Url).Distinct().Count() >= 10) { break; } //if we get more than 10 resulted urls we stop searching
                                     }
@@ -175,10 +175,10 @@ namespace PFSearch
             return result;
         }
 
-        private static List<ResultShingle> searchInBingEngine(CheckCriteria s, Shingle shingle)
+        private static List<ResultShingle> searchInBingEngine(CheckCriteria criteria, Shingle shingle)
         {
             List<ResultShingle> result = new List<ResultShingle>();
-            if (!s.IsUsingBing) return result;
+            if (!criteria.IsUsingBing) return result;
 
             try
             {
@@ -196,9 +196,9 @@ namespace PFSearch
                 {
                     foreach (var item in items)
                     {
-                        HtmlDocument href = new HtmlDocument();
-                        href.LoadHtml(item.InnerHtml);
-                        var r = href.DocumentNode.SelectNodes("//h2");
+                        HtmlDocument itemDocument = new HtmlDocument();
+                        itemDocument.LoadHtml(item.InnerHtml);
+                        var r = itemDocument.DocumentNode.SelectNodes("//h2");
                         if (r != null)
                         {
                             // Bing results take the URL from the href attribute of the first h2
@@ -210,21 +210,21 @@ namespace PFSearch
                             }
                             if (!AvoidedHostsList.Contains(url))
                             {
-                                string url_host = new Uri(url).Host;
-                                List<string> matchedRestrictedUrls = s.RestrictedUrs.Where(x => x.ToLower().Contains(url_host.ToLower())).ToList();
+                                string urlHost = new Uri(url).Host;
+                                List<string> matchedRestrictedUrls = criteria.RestrictedUrs.Where(x => x.ToLower().Contains(urlHost.ToLower())).ToList();
                                 if (matchedRestrictedUrls.Count <= 0)
                                 {
-                                    r = href.DocumentNode.SelectNodes("//p");
+                                    r = itemDocument.DocumentNode.SelectNodes("//p");
                                     if (r != null)
                                     {
-                                        string rightPart = r[0].InnerText;
-                                        List<Shingle> _shingles = TextUtils.GetShinglesByCriteria(s.IsFastCheck, shingle.Length, rightPart);
-                                        Shingle _shingle = _shingles.Where(shng => shng.Hash == shingle.Hash).FirstOrDefault();
-                                        if (_shingle != null)
+                                        string snippet = r[0].InnerText;
+                                        List<Shingle> snippetShingles = TextUtils.GetShinglesByCriteria(criteria.IsFastCheck, shingle.Length, snippet);
+                                        Shingle matchedShingle = snippetShingles.Where(shng => shng.Hash == shingle.Hash).FirstOrDefault();
+                                        if (matchedShingle != null)
                                         {
                                             string webBody = WebUtils.GetWebPageContent(url);
                                             if (webBody.Length > 50000) continue;
-                                            result.AddRange(TextUtils.GetResultShingles(s.IsFastCheck, s.ShingleLength, webBody, url));
+                                            result.AddRange(TextUtils.GetResultShingles(criteria.IsFastCheck, criteria.ShingleLength, webBody, url));
                                         }
                                         if (result.Select(r1 => r1.Url).Distinct().Count() >= 10) { break; } //if we get more than 10 resulted urls we stop searching
                                     }
@@ -242,10 +242,10 @@ namespace PFSearch
             return result;
         }
 
-        private static List<ResultShingle> searchInAskEngine(CheckCriteria s, Shingle shingle)
+        private static List<ResultShingle> searchInAskEngine(CheckCriteria criteria, Shingle shingle)
         {
             List<ResultShingle> result = new List<ResultShingle>();
-            if (!s.IsUsingAsk) return result;
+            if (!criteria.IsUsingAsk) return result;
 
             try
             {
@@ -264,29 +264,29 @@ namespace PFSearch
 
                     foreach (var item in items)
                     {
-                        HtmlDocument href = new HtmlDocument();
-                        href.LoadHtml(item.InnerHtml);
-                        var r = href.DocumentNode.SelectNodes("//div[contains(@class,'div_h3')]");
+                        HtmlDocument itemDocument = new HtmlDocument();
+                        itemDocument.LoadHtml(item.InnerHtml);
+                        var r = itemDocument.DocumentNode.SelectNodes("//div[contains(@class,'div_h3')]");
                         if (r != null)
                         {
                             string url = r[0].Attributes["href"].Value;
                             if (!AvoidedHostsList.Contains(url))
                             {
-                                string url_host = new Uri(url).Host;
-                                List<string> matchedRestrictedUrls = s.RestrictedUrs.Where(x => x.ToLower().Contains(url_host.ToLower())).ToList();
+                                string urlHost = new Uri(url).Host;
+                                List<string> matchedRestrictedUrls = criteria.RestrictedUrs.Where(x => x.ToLower().Contains(urlHost.ToLower())).ToList();
                                 if (matchedRestrictedUrls.Count <= 0)
                                 {
-                                    r = href.DocumentNode.SelectNodes("//div[contains(@class,'abstr')]");
+                                    r = itemDocument.DocumentNode.SelectNodes("//div[contains(@class,'abstr')]");
                                     if (r != null)
                                     {
-                                        string rightPart = r[0].InnerText;
-                                        List<Shingle> _shingles = TextUtils.GetShinglesByCriteria(s.IsFastCheck, shingle.Length, rightPart);
-                                        Shingle _shingle = _shingles.Where(shng => shng.Hash == shingle.Hash).FirstOrDefault();
-                                        if (_shingle != null)
+                                        string snippet = r[0].InnerText;
+                                        List<Shingle> snippetShingles = TextUtils.GetShinglesByCriteria(criteria.IsFastCheck, shingle.Length, snippet);
+                                        Shingle matchedShingle = snippetShingles.Where(shng => shng.Hash == shingle.Hash).FirstOrDefault();
+                                        if (matchedShingle != null)
                                         {
                                             string webBody = WebUtils.GetWebPageContent(url);
                                             if (webBody.Length > 50000) continue;
-                                            result.AddRange(TextUtils.GetResultShingles(s.IsFastCheck, s.ShingleLength, webBody, url));
+                                            result.AddRange(TextUtils.GetResultShingles(criteria.IsFastCheck, criteria.ShingleLength, webBody, url));
                                         }
                                         if (result.Select(r1 => r1.Url).Distinct().Count() >= 10) { break; } //if we get more than 10 resulted urls we stop searching
                                     }
@@ -304,16 +304,16 @@ namespace PFSearch
             return result;
         }
 
-        private static List<ResultShingle> searchInGoogleEngine(CheckCriteria s, Shingle shingle, bool isQuateNeeded=true)
+        private static List<ResultShingle> searchInGoogleEngine(CheckCriteria criteria, Shingle shingle, bool isQuoteNeeded=true)
         {
             List<ResultShingle> result = new List<ResultShingle>();
             try
             {
                 // Unlike the other engines, this flag check sits inside the try block. The
                 // behaviour is the same, since it cannot throw.
-                if (!s.IsUsingGoogle) return result;
+                if (!criteria.IsUsingGoogle) return result;
                 string shingleText = shingle.OriginalText.Replace(((Char)65039).ToString(), string.Empty).Replace('\r', ' ').Replace('\n', ' ');
-                string html = WebUtils.SendHTTPRequest(string.Format(GoogleSearchUrl, Uri.EscapeDataString(isQuateNeeded ? shingleText : "\"" + shingleText + "\"")));
+                string html = WebUtils.SendHTTPRequest(string.Format(GoogleSearchUrl, Uri.EscapeDataString(isQuoteNeeded ? shingleText : "\"" + shingleText + "\"")));
 
                 HtmlDocument resultDoc = new HtmlDocument();
 
@@ -326,15 +326,15 @@ namespace PFSearch
                 {
                     foreach (var item in items)
                     {
-                        HtmlDocument href = new HtmlDocument();
-                        href.LoadHtml(item.InnerHtml);
-                        var r = href.DocumentNode.SelectNodes("//h3");
+                        HtmlDocument itemDocument = new HtmlDocument();
+                        itemDocument.LoadHtml(item.InnerHtml);
+                        var r = itemDocument.DocumentNode.SelectNodes("//h3");
                         if (r != null)
                         {
-                            string rightPart = r[0].InnerText;
+                            string snippet = r[0].InnerText;
                             // The URL is the visible text of the first link in the item, not its
-                            // href.
-                            string url = href.DocumentNode.SelectNodes("//a")[0].InnerText;
+                            // itemDocument.
+                            string url = itemDocument.DocumentNode.SelectNodes("//a")[0].InnerText;
                             if (!url.StartsWith("http"))
                             {
                                 url = "http://" + url;
@@ -343,27 +343,27 @@ namespace PFSearch
                             // cannot be parsed are skipped instead of aborting the whole search.
                             try
                             {
-                                string domain = new Uri(url).Host;
+                                new Uri(url);
                             }
                             catch(Exception ex)
                             { continue;
                             }
                             if (!AvoidedHostsList.Contains(url))
                             {
-                                string url_host = new Uri(url).Host;
-                                List<string> matchedRestrictedUrls = s.RestrictedUrs.Where(x => x.ToLower().Contains(url_host.ToLower())).ToList();
+                                string urlHost = new Uri(url).Host;
+                                List<string> matchedRestrictedUrls = criteria.RestrictedUrs.Where(x => x.ToLower().Contains(urlHost.ToLower())).ToList();
                                 
                                 // Google Books hits are left out here because the Google Books
                                 // engine handles them.
                                 if (matchedRestrictedUrls.Count <= 0 && !url.Contains("books.google.com"))
                                 {
-                                    List<Shingle> _shingles = TextUtils.GetShinglesByCriteria(s.IsFastCheck, shingle.Length, rightPart);
-                                    Shingle _shingle = _shingles.Where(shng => shng.Hash == shingle.Hash).FirstOrDefault();
-                                    if (_shingle != null)
+                                    List<Shingle> snippetShingles = TextUtils.GetShinglesByCriteria(criteria.IsFastCheck, shingle.Length, snippet);
+                                    Shingle matchedShingle = snippetShingles.Where(shng => shng.Hash == shingle.Hash).FirstOrDefault();
+                                    if (matchedShingle != null)
                                     {
                                         string webBody = WebUtils.GetWebPageContent(url);
                                         if (webBody.Length > 50000) continue;
-                                        result.AddRange(TextUtils.GetResultShingles(s.IsFastCheck, s.ShingleLength, webBody, url));
+                                        result.AddRange(TextUtils.GetResultShingles(criteria.IsFastCheck, criteria.ShingleLength, webBody, url));
                                     }
                                     if (result.Select(r1 => r1.Url).Distinct().Count() >= 10) { break; } //if we get more than 10 resulted urls we stop searching
                                 }
@@ -380,10 +380,10 @@ namespace PFSearch
             return result;
         }
 
-        private static List<ResultShingle> searchInGoogleBookEngine(CheckCriteria s, Shingle shingle)
+        private static List<ResultShingle> searchInGoogleBookEngine(CheckCriteria criteria, Shingle shingle)
         {
             List<ResultShingle> result = new List<ResultShingle>();
-            if (!s.IsUsingGoogleBooks) return result; 
+            if (!criteria.IsUsingGoogleBooks) return result; 
             try
             {
                 string shingleText = shingle.OriginalText.Replace(((Char)65039).ToString(), string.Empty).Replace('\r', ' ').Replace('\n', ' ');
@@ -400,9 +400,9 @@ namespace PFSearch
                 {
                     foreach (var item in items)
                     {
-                        HtmlDocument href = new HtmlDocument();
-                        href.LoadHtml(item.InnerHtml);
-                        var r = href.DocumentNode.SelectNodes("//div[contains(@class,'r')]");
+                        HtmlDocument itemDocument = new HtmlDocument();
+                        itemDocument.LoadHtml(item.InnerHtml);
+                        var r = itemDocument.DocumentNode.SelectNodes("//div[contains(@class,'r')]");
                         if (r != null)
                         {
                             // SelectNodes with "//a" searches from the document root, not from the
@@ -414,21 +414,21 @@ namespace PFSearch
                             }
                             if (!AvoidedHostsList.Contains(url))
                             {
-                                string url_host = new Uri(url).Host;
-                                List<string> matchedRestrictedUrls = s.RestrictedUrs.Where(x => x.ToLower().Contains(url_host.ToLower())).ToList();
+                                string urlHost = new Uri(url).Host;
+                                List<string> matchedRestrictedUrls = criteria.RestrictedUrs.Where(x => x.ToLower().Contains(urlHost.ToLower())).ToList();
                                 if (matchedRestrictedUrls.Count <= 0)
                                 {
-                                    r = href.DocumentNode.SelectNodes("//h3");
+                                    r = itemDocument.DocumentNode.SelectNodes("//h3");
                                     if (r != null)
                                     {
-                                        string rightPart = r[0].InnerText;
-                                        List<Shingle> _shingles = TextUtils.GetShinglesByCriteria(s.IsFastCheck, shingle.Length, rightPart);
-                                        Shingle _shingle = _shingles.Where(shng => shng.Hash == shingle.Hash).FirstOrDefault();
-                                        if (_shingle != null)
+                                        string snippet = r[0].InnerText;
+                                        List<Shingle> snippetShingles = TextUtils.GetShinglesByCriteria(criteria.IsFastCheck, shingle.Length, snippet);
+                                        Shingle matchedShingle = snippetShingles.Where(shng => shng.Hash == shingle.Hash).FirstOrDefault();
+                                        if (matchedShingle != null)
                                         {
                                             string webBody = WebUtils.GetWebPageContent(url);
                                             if (webBody.Length > 50000) continue;
-                                            result.AddRange(TextUtils.GetResultShingles(s.IsFastCheck, s.ShingleLength, webBody, url));
+                                            result.AddRange(TextUtils.GetResultShingles(criteria.IsFastCheck, criteria.ShingleLength, webBody, url));
                                         }
                                         if (result.Select(r1 => r1.Url).Distinct().Count() >= 10) { break; } //if we get more than 10 resulted urls we stop searching
                                     }
@@ -447,10 +447,10 @@ namespace PFSearch
             return result;
         }
 
-        private static List<ResultShingle> searchInGoogleScholarEngine(CheckCriteria s, Shingle shingle)
+        private static List<ResultShingle> searchInGoogleScholarEngine(CheckCriteria criteria, Shingle shingle)
         {
             List<ResultShingle> result = new List<ResultShingle>();
-            if (!s.IsUsingGoogleScholar) return result;
+            if (!criteria.IsUsingGoogleScholar) return result;
             try
             {
                 string shingleText = shingle.OriginalText.Replace(((Char)65039).ToString(), string.Empty).Replace('\r', ' ').Replace('\n', ' ');
@@ -465,9 +465,9 @@ namespace PFSearch
                 {
                     foreach (var item in items)
                     {
-                        HtmlDocument href = new HtmlDocument();
-                        href.LoadHtml(item.InnerHtml);
-                        var r = href.DocumentNode.SelectNodes("//h3[contains(@class, 'gs_rt')]");
+                        HtmlDocument itemDocument = new HtmlDocument();
+                        itemDocument.LoadHtml(item.InnerHtml);
+                        var r = itemDocument.DocumentNode.SelectNodes("//h3[contains(@class, 'gs_rt')]");
                         if (r != null)
                         {
                             HtmlNodeCollection childs = r[0].ChildNodes;
@@ -481,21 +481,21 @@ namespace PFSearch
                             }
                             if (!AvoidedHostsList.Contains(url))
                             {
-                                string url_host = new Uri(url).Host;
-                                List<string> matchedRestrictedUrls = s.RestrictedUrs.Where(x => x.ToLower().Contains(url_host.ToLower())).ToList();
+                                string urlHost = new Uri(url).Host;
+                                List<string> matchedRestrictedUrls = criteria.RestrictedUrs.Where(x => x.ToLower().Contains(urlHost.ToLower())).ToList();
                                 if (matchedRestrictedUrls.Count <= 0)
                                 {
-                                    r = href.DocumentNode.SelectNodes("//div[contains(@class,'gs_rs')]");
+                                    r = itemDocument.DocumentNode.SelectNodes("//div[contains(@class,'gs_rs')]");
                                     if (r != null)
                                     {
-                                        string rightPart = r[0].InnerText;
-                                        List<Shingle> _shingles = TextUtils.GetShinglesByCriteria(s.IsFastCheck, shingle.Length, rightPart);
-                                        Shingle _shingle = _shingles.Where(shng => shng.Hash == shingle.Hash).FirstOrDefault();
-                                        if (_shingle != null)
+                                        string snippet = r[0].InnerText;
+                                        List<Shingle> snippetShingles = TextUtils.GetShinglesByCriteria(criteria.IsFastCheck, shingle.Length, snippet);
+                                        Shingle matchedShingle = snippetShingles.Where(shng => shng.Hash == shingle.Hash).FirstOrDefault();
+                                        if (matchedShingle != null)
                                         {
                                             string webBody = WebUtils.GetWebPageContent(url);
                                             if (webBody.Length > 50000) continue;
-                                            result.AddRange(TextUtils.GetResultShingles(s.IsFastCheck, s.ShingleLength, webBody, url));
+                                            result.AddRange(TextUtils.GetResultShingles(criteria.IsFastCheck, criteria.ShingleLength, webBody, url));
                                         }
                                         if (result.Select(r1 => r1.Url).Distinct().Count() >= 10) { break; } //if we get more than 10 resulted urls we stop searching
                                     }
