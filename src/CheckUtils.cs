@@ -104,9 +104,9 @@ namespace PFSearch
             if (!criteria.IsUsingYahoo) return result;
             try
             {
-                // Removes character 65039 and turns line breaks into spaces, so the fragment
-                // becomes a single line of query text.
-                string shingleText = shingle.OriginalText.Replace(((Char)65039).ToString(), string.Empty).Replace('\r', ' ').Replace('\n', ' ');
+                // Removes the variation selector U+FE0F and turns line breaks into spaces, so the
+                // fragment becomes a single line of query text.
+                string shingleText = shingle.OriginalText.Replace("\uFE0F", string.Empty).Replace('\r', ' ').Replace('\n', ' ');
                 string html = WebUtils.SendHTTPRequest(string.Format(YahooSearchUrl, Uri.EscapeDataString(isQuoteNeeded ? shingleText : "\"" + shingleText + "\"")));
 
                 HtmlDocument resultDoc = new HtmlDocument();
@@ -182,7 +182,7 @@ namespace PFSearch
 
             try
             {
-                string shingleText = shingle.OriginalText.Replace(((Char)65039).ToString(), string.Empty).Replace('\r', ' ').Replace('\n', ' ');
+                string shingleText = shingle.OriginalText.Replace("\uFE0F", string.Empty).Replace('\r', ' ').Replace('\n', ' ');
                 string html = WebUtils.SendHTTPRequest(string.Format(BingSearchUrl, Uri.EscapeDataString("\"" + shingleText + "\"")));
 
                 HtmlDocument resultDoc = new HtmlDocument();
@@ -249,7 +249,7 @@ namespace PFSearch
 
             try
             {
-                string shingleText = shingle.OriginalText.Replace(((Char)65039).ToString(), string.Empty).Replace('\r', ' ').Replace('\n', ' ');
+                string shingleText = shingle.OriginalText.Replace("\uFE0F", string.Empty).Replace('\r', ' ').Replace('\n', ' ');
 
                 string html = WebUtils.SendHTTPRequest(string.Format(AskSearchUrl, Uri.EscapeDataString("\"" + shingleText + "\"")));
 
@@ -312,7 +312,7 @@ namespace PFSearch
                 // Unlike the other engines, this flag check sits inside the try block. The
                 // behaviour is the same, since it cannot throw.
                 if (!criteria.IsUsingGoogle) return result;
-                string shingleText = shingle.OriginalText.Replace(((Char)65039).ToString(), string.Empty).Replace('\r', ' ').Replace('\n', ' ');
+                string shingleText = shingle.OriginalText.Replace("\uFE0F", string.Empty).Replace('\r', ' ').Replace('\n', ' ');
                 string html = WebUtils.SendHTTPRequest(string.Format(GoogleSearchUrl, Uri.EscapeDataString(isQuoteNeeded ? shingleText : "\"" + shingleText + "\"")));
 
                 HtmlDocument resultDoc = new HtmlDocument();
@@ -386,7 +386,7 @@ namespace PFSearch
             if (!criteria.IsUsingGoogleBooks) return result; 
             try
             {
-                string shingleText = shingle.OriginalText.Replace(((Char)65039).ToString(), string.Empty).Replace('\r', ' ').Replace('\n', ' ');
+                string shingleText = shingle.OriginalText.Replace("\uFE0F", string.Empty).Replace('\r', ' ').Replace('\n', ' ');
                 string html = WebUtils.SendHTTPRequest(string.Format(GoogleBookSearchUrl, Uri.EscapeDataString("\"" + shingleText + "\"")));
 
                 HtmlDocument resultDoc = new HtmlDocument();
@@ -453,7 +453,7 @@ namespace PFSearch
             if (!criteria.IsUsingGoogleScholar) return result;
             try
             {
-                string shingleText = shingle.OriginalText.Replace(((Char)65039).ToString(), string.Empty).Replace('\r', ' ').Replace('\n', ' ');
+                string shingleText = shingle.OriginalText.Replace("\uFE0F", string.Empty).Replace('\r', ' ').Replace('\n', ' ');
                 string html = WebUtils.SendHTTPRequest(string.Format(GoogleScholarSearchUrl, Uri.EscapeDataString("\"" + shingleText + "\"")));
 
                 HtmlDocument resultDoc = new HtmlDocument();
