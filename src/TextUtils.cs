@@ -181,16 +181,12 @@ namespace PFSearch
 
         private static Shingle GetShingleFromString(string s)
         {
-            Shingle resultShingle;
-
-            resultShingle = new Shingle()
+            return new Shingle()
             {
                 Text = ClearString(s),
                 OriginalText = s,
                 Length = s.Split(' ').Length
             };
-
-            return resultShingle;
         }
 
         private static Shingle GetShingleFromStringFastPrecise(string s)
@@ -252,7 +248,7 @@ namespace PFSearch
         {
             List<Shingle> result = new List<Shingle>();
 
-            int needCount = Math.Min(Convert.ToInt32((new decimal(shingles.Count) / new decimal(100)) * new decimal(10)), shingles.Select(item => item.Hash).Distinct().Count());
+            int needCount = Math.Min(Convert.ToInt32(shingles.Count / 100m * 10m), shingles.Select(item => item.Hash).Distinct().Count());
 
 
             while (result.Count < needCount)
@@ -291,7 +287,7 @@ namespace PFSearch
                 }
             }
 
-            return resultString.ToString(); ;
+            return resultString.ToString();
         }
 
         #region Split List
