@@ -34,12 +34,12 @@ namespace PFSearch
                 {
                     if (string.Compare(zipEntry.Name, "_rels/.rels", true) == 0)
                     {
-                        Stream svn = zipFile.GetInputStream(zipEntry);
+                        Stream stream = zipFile.GetInputStream(zipEntry);
 
                         XmlDocument doc = new XmlDocument();
                         doc.PreserveWhitespace = true;
-                        doc.Load(svn);
-                        svn.Close();
+                        doc.Load(stream);
+                        stream.Close();
 
                         var nt = new XmlNamespaceManager(doc.NameTable);
                         nt.AddNamespace("ns", "http://schemas.openxmlformats.org/package/2006/relationships");
@@ -51,8 +51,7 @@ namespace PFSearch
                         }
 
                         var path = ((XmlElement)node).GetAttribute("Target");
-                        var res = path.TrimStart(new[] { '/' });
-                        return res;
+                        return path.TrimStart('/');
                     }
                     
                 }
@@ -65,7 +64,7 @@ namespace PFSearch
         /// Looks up the entry named by _entry (case-insensitive) and returns the text of its
         /// w:body; empty when no entry matches or the body is missing.
         /// </summary>
-        private string GeExtractedTextFromZipFile()
+        private string GetExtractedTextFromZipFile()
         {
             StringBuilder result = new StringBuilder();
 
@@ -75,12 +74,12 @@ namespace PFSearch
                 {
                     if (string.Compare(zipEntry.Name, _entry, true) == 0)
                     {
-                        Stream svn = zipFile.GetInputStream(zipEntry);
+                        Stream stream = zipFile.GetInputStream(zipEntry);
 
                         XmlDocument doc = new XmlDocument();
                         doc.PreserveWhitespace = true;
-                        doc.Load(svn);
-                        svn.Close();
+                        doc.Load(stream);
+                        stream.Close();
 
                         var nt = new XmlNamespaceManager(doc.NameTable);
                         nt.AddNamespace("w", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
@@ -122,9 +121,9 @@ namespace PFSearch
                     {
                         case "t":
                             // Text whose xml:space is "preserve" is kept as it is; other text loses
-                            // its trailing whitespace (TrimEnd with an empty array).
+                            // its trailing whitespace.
                             string space = ((XmlElement)child).GetAttribute("xml:space");
-                            result.Append(space == "preserve" ? child.InnerText : child.InnerText.TrimEnd(new char[] { }));
+                            result.Append(space == "preserve" ? child.InnerText : child.InnerText.TrimEnd());
 
                             break;
                         case "cr":
@@ -160,14 +159,14 @@ namespace PFSearch
                 var part = GetMainDocumentPart(package);
                 if (part != null)
                 {
-                    using (Stream svn = part.GetStream())
+                    using (Stream stream = part.GetStream())
                     {
                         XmlDocument doc = new XmlDocument();
                         doc.PreserveWhitespace = true;
 
                        
-                        doc.Load(svn);
-                        svn.Close();
+                        doc.Load(stream);
+                        stream.Close();
 
                         var nt = new XmlNamespaceManager(doc.NameTable);
                         nt.AddNamespace("w", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
