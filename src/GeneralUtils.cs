@@ -128,12 +128,8 @@ namespace PFSearch
             // A new Random per call is time-seeded, so calls in quick succession can return the
             // same color.
             var rnd = new Random();
-            {
-                 var value = good[rnd.Next(good.Count)];
-                {
-                    return System.Drawing.Color.FromKnownColor(value);
-                }
-            }
+            var value = good[rnd.Next(good.Count)];
+            return System.Drawing.Color.FromKnownColor(value);
         }
 
     }
