@@ -14,7 +14,7 @@ namespace PFSearch
         private string rtf;
         private CheckStatus currentStatus;
         private int checkProgress;
-        private decimal plagiatPercentage;
+        private decimal plagiarismPercentage;
         private List<PlagiarismSearchResultData> searchResult;
 
         public Document()
@@ -114,11 +114,11 @@ namespace PFSearch
         {
             get
             {
-                return plagiatPercentage;
+                return plagiarismPercentage;
             }
             set
             {
-                plagiatPercentage = value;
+                plagiarismPercentage = value;
             }
         }
 
