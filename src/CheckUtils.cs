@@ -333,7 +333,7 @@ namespace PFSearch
                         {
                             string snippet = r[0].InnerText;
                             // The URL is the visible text of the first link in the item, not its
-                            // itemDocument.
+                            // href.
                             string url = itemDocument.DocumentNode.SelectNodes("//a")[0].InnerText;
                             if (!url.StartsWith("http"))
                             {
